@@ -151,6 +151,11 @@ public class Ayi : MonoBehaviour
             currentPlayerHealth -= giveDamage.damage;
             // Several hits within one frame count once, because the flag is a bool.
             isHurt = false;
+            // The trigger's own health check ran before this damage landed, so a fatal hit loses here.
+            if (currentPlayerHealth <= 0)
+            {
+                SceneManager.LoadScene("Kaybettin");
+            }
         }
     }
 }

@@ -92,6 +92,16 @@ public class JobTests
         ayi.currentPlayerHealth = 0;
         Walk(-1, 0, 3);
         Assert.Null(SceneManager.requested);
+        Object.FindObjectOfType<triggerdüsmani>().transform.position = ayi.transform.position;
+        Walk(0, 0, 1);
+        Assert.Equal("Kaybettin", SceneManager.requested);
+    }
+
+    [Fact]
+    public void AFatalHitLosesAtOnce()
+    {
+        Walk(1, 0, 8);
+        Walk(-1, 0, 3);
         Walk(1, 0, 2);
         Assert.Equal("Kaybettin", SceneManager.requested);
     }
