@@ -9,7 +9,7 @@ public class Ayi : MonoBehaviour
 {
     public Rigidbody2D rb2d;
     public float ayihizi;
-    bool facimgRight = true;
+    bool facingRight = true;
     public float velocity = 1;
     internal int maxPlayerHealth = 20;
     public int currentPlayerHealth;
@@ -48,9 +48,9 @@ public class Ayi : MonoBehaviour
     void Flip(float h)
     {
         // Zero input keeps the current facing; only a sign change opposite the facing flips.
-        if ((h > 0 && !facimgRight) || (h < 0 && facimgRight))
+        if ((h > 0 && !facingRight) || (h < 0 && facingRight))
         {
-            facimgRight = !facimgRight;
+            facingRight = !facingRight;
             
             Vector2 localScale = transform.localScale;
             // Mirroring through negative scale x also flips the fire point, which ShootProjectile
