@@ -60,49 +60,49 @@ public class Ayi : MonoBehaviour
         }
     }
 
-    private void OnTriggerEnter2D(Collider2D zararsiz)
+    private void OnTriggerEnter2D(Collider2D other)
     {
         // Checks run in order and the first matching tag wins; the health check only runs when
         // none of the room tags matched.
-        if (zararsiz.tag == "isinla")
+        if (other.tag == "isinla")
         {
             SceneManager.LoadScene("Teras");
         }
-        else if (zararsiz.tag == "isinlakoridora")
+        else if (other.tag == "isinlakoridora")
         {
             // Build index 0, not a scene name, so reordering the build list changes this
             // destination.
             SceneManager.LoadScene(0);
         }
-        else if (zararsiz.tag == "isinladepo")
+        else if (other.tag == "isinladepo")
         {
             SceneManager.LoadScene("Depo");
         }
-        else if (zararsiz.tag == "isinlakitap")
+        else if (other.tag == "isinlakitap")
         {
             SceneManager.LoadScene("Kitap");
         }
-        else if (zararsiz.tag == "isinlakoridor2")
+        else if (other.tag == "isinlakoridor2")
         {
             SceneManager.LoadScene("Koridor2");
         }
-        else if (zararsiz.tag == "isinlaaile")
+        else if (other.tag == "isinlaaile")
         {
             SceneManager.LoadScene("Aile");
         }
-        else if (zararsiz.tag == "isinlacocuk")
+        else if (other.tag == "isinlacocuk")
         {
             SceneManager.LoadScene("Cocuk");
         }
-        else if (zararsiz.tag == "isinlamutfak")
+        else if (other.tag == "isinlamutfak")
         {
             SceneManager.LoadScene("Mutfak");
         }
-        else if (zararsiz.tag == "isinlabanyo")
+        else if (other.tag == "isinlabanyo")
         {
             SceneManager.LoadScene("Banyo");
         }
-        else if (zararsiz.tag == "kazandin")
+        else if (other.tag == "kazandin")
         {
             SceneManager.LoadScene("Kazandın");
         }
@@ -115,9 +115,9 @@ public class Ayi : MonoBehaviour
 
     public void ShootProjectile()
     {
-        GameObject a = Instantiate(bullet);
-        a.transform.position = firePoint.transform.position;
-        a.transform.rotation = firePoint.transform.rotation;
+        GameObject newBullet = Instantiate(bullet);
+        newBullet.transform.position = firePoint.transform.position;
+        newBullet.transform.rotation = firePoint.transform.rotation;
         auSource.PlayOneShot(ac_Shoot);
         // Pitch is changed after PlayOneShot, so the random value applies to the next shot.
         auSource.pitch = Random.Range(.8f, 1.1f);
@@ -125,11 +125,11 @@ public class Ayi : MonoBehaviour
         // before Projectile.Start applies it.
         if (transform.localScale.x < 0)
         {
-            a.GetComponent<Projectile>().bulletSpeed *= -1f;
+            newBullet.GetComponent<Projectile>().bulletSpeed *= -1f;
         }
         else
         {
-            a.GetComponent<Projectile>().bulletSpeed *= 1f;
+            newBullet.GetComponent<Projectile>().bulletSpeed *= 1f;
         }
     }
     private void Update()

@@ -13,9 +13,9 @@ public class GiveDamage : MonoBehaviour
     /// <summary>
     /// Sets the flag on the player found in Start; Ayi subtracts the damage on its next Update.
     /// </summary>
-    private void OnTriggerEnter2D(Collider2D zararsiz)
+    private void OnTriggerEnter2D(Collider2D other)
     {
-        if (zararsiz.tag =="ayitag")
+        if (other.tag =="ayitag")
         {
             ayi.isHurt = true;
         }
